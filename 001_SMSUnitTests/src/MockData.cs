@@ -1,0 +1,9 @@
+namespace SMS.UnitTests
+{
+    /// <summary>
+    /// Empty placeholder; the paging test keeps its own sample data.
+    /// </summary>
+    class MockData
+    {
+    }
+}

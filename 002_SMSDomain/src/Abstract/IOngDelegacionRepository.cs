@@ -1,0 +1,12 @@
+using SMS.Domain.Entities;
+using System.Linq;
+namespace SMS.Domain.Abstract
+{
+    /// <summary>
+    /// No access modifier, so only this assembly can use it.
+    /// </summary>
+    interface IOngDelegacionRepository
+    {
+        IQueryable<OngDelegacion> OngDelegacion { get; }
+    }
+}
