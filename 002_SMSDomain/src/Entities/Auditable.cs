@@ -1,0 +1,9 @@
+using System;
+
+namespace SMS.Domain.Entities
+{
+    public abstract class Auditable
+    {
+        public DateTime CreateDate { get; set; }
+    }
+}

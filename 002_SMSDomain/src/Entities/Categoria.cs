@@ -1,0 +1,7 @@
+namespace SMS.Domain.Entities
+{
+    public class Categoria
+    {
+        public int CategoriaId { get; set; }
+    }
+}
