@@ -29,8 +29,10 @@ namespace WebMatrix.WebData
         {
             using (var db = WebSecurity.Open())
             {
-                return db.Query("SELECT r.RoleName FROM Roles r JOIN UsersInRoles ur ON ur.RoleId = r.RoleId WHERE ur.UserId = @0",
-                    WebSecurity.GetUserId(username)).Select(row => (string)((dynamic)row).RoleName).ToArray();
+                // Mono's Query gives null, not an empty list, when no row matches.
+                var rows = db.Query("SELECT r.RoleName FROM Roles r JOIN UsersInRoles ur ON ur.RoleId = r.RoleId WHERE ur.UserId = @0",
+                    WebSecurity.GetUserId(username)) ?? Enumerable.Empty<object>();
+                return rows.Select(row => (string)((dynamic)row).RoleName).ToArray();
             }
         }
 
