@@ -15,7 +15,7 @@ using SMS.WebUI.Controllers;
 namespace SMS.UnitTests
 {
     /// <summary>
-    /// Migrates a fresh SQLite file (the connection string "EFDbContext" in App.config) and runs
+    /// Migrates a fresh SQLite file (the connection string "EFDbContext" of the web program's Web.config) and runs
     /// the seed, as the program does on its first use of the database.
     /// </summary>
     [TestClass]
@@ -24,7 +24,7 @@ namespace SMS.UnitTests
         [ClassInitialize]
         public static void Migrate(TestContext testContext)
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SMS.UnitTests.sqlite"));
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SMS.sqlite"));
             new DbMigrator(new Configuration()).Update();
         }
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SMS.WebUI.MvcApplication" Language="C#" %>
