@@ -15,8 +15,8 @@ using SMS.WebUI.Controllers;
 namespace SMS.UnitTests
 {
     /// <summary>
-    /// Migrates a fresh SQLite file (the connection string "EFDbContext" of the web program's Web.config) and runs
-    /// the seed, as the program does on its first use of the database.
+    /// Migrates a fresh SQLite file (the connection string "EFDbContext" of the web program's
+    /// Web.config) and runs the seed, as the program does on its first use of the database.
     /// </summary>
     [TestClass]
     public class SeedTest
