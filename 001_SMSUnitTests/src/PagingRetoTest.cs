@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Moq;
@@ -20,11 +21,11 @@ namespace SMS.UnitTests
         /// array order is the order the paging must preserve.
         /// </summary>
         private  Reto[] retos5 = new Reto[]{
-                new Reto{RetoId = 1, Descripcion = "Primer reto de pruebas", FechaIns = DateTime.Parse("12/12/2011 23:23:00")},
-                new Reto{RetoId = 1, Descripcion = "Segundo reto de pruebas", FechaIns = DateTime.Parse("12/12/2011 23:55:10")},
-                new Reto{RetoId = 1, Descripcion = "Tercero reto de pruebas", FechaIns = DateTime.Parse("13/12/2011 13:03:00")},
-                new Reto{RetoId = 1, Descripcion = "Cuarto reto de pruebas", FechaIns = DateTime.Parse("01/02/2012 15:35:00")},
-                new Reto{RetoId = 1, Descripcion = "Quinto reto de pruebas", FechaIns = DateTime.Parse("21/03/2012 18:20:00")}};
+                new Reto{RetoId = 1, Descripcion = "Primer reto de pruebas", FechaIns = DateTime.Parse("12/12/2011 23:23:00", CultureInfo.GetCultureInfo("es-ES"))},
+                new Reto{RetoId = 1, Descripcion = "Segundo reto de pruebas", FechaIns = DateTime.Parse("12/12/2011 23:55:10", CultureInfo.GetCultureInfo("es-ES"))},
+                new Reto{RetoId = 1, Descripcion = "Tercero reto de pruebas", FechaIns = DateTime.Parse("13/12/2011 13:03:00", CultureInfo.GetCultureInfo("es-ES"))},
+                new Reto{RetoId = 1, Descripcion = "Cuarto reto de pruebas", FechaIns = DateTime.Parse("01/02/2012 15:35:00", CultureInfo.GetCultureInfo("es-ES"))},
+                new Reto{RetoId = 1, Descripcion = "Quinto reto de pruebas", FechaIns = DateTime.Parse("21/03/2012 18:20:00", CultureInfo.GetCultureInfo("es-ES"))}};
 
         [TestMethod]
         public void Can_Paginate()

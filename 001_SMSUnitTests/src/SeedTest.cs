@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.Data.Entity.Validation;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Web.Mvc;
 using System.Web.Security;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -24,6 +26,8 @@ namespace SMS.UnitTests
         [ClassInitialize]
         public static void Migrate(TestContext testContext)
         {
+            // A month-first culture: the seed's day-first dates must not depend on it.
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SMS.sqlite"));
             new DbMigrator(new Configuration()).Update();
         }

@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.Globalization;
+using System.Threading;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
 using System.Linq;
@@ -86,33 +89,36 @@ namespace SMS.Domain.Migrations
 
             #region POBLAR USUARIOS-EMPRESA
 
+            // The password of every sample account is the setting SeedPassword of the program's
+            // config.
+            string password = ConfigurationManager.AppSettings["SeedPassword"];
 
             // UserExists guards make the seed safe to rerun, since creating an existing account
             // fails. Each property of the anonymous object is written to a column of the same name
             // in UsersSMS, so the names must match that table.
             if (!WebSecurity.UserExists("e1@sms.com"))
-                WebSecurity.CreateUserAndAccount("e1@sms.com", "com", new { Nombre = "Rafael", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Empresa1", Ciudad = "Valencia", Pais = "España", Campo1 = "Este es el campo sobre mi" });
+                WebSecurity.CreateUserAndAccount("e1@sms.com", password, new { Nombre = "Rafael", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Empresa1", Ciudad = "Valencia", Pais = "España", Campo1 = "Este es el campo sobre mi" });
             // The membership check keeps reruns from adding the user to Admin a second time. This
             // is the only account given the role.
             if (!Roles.GetRolesForUser("e1@sms.com").Contains("Admin")) Roles.AddUsersToRoles(new[] { "e1@sms.com" }, new[] { "Admin" });//eA administrador
 
             if (!WebSecurity.UserExists("e2@sms.com"))
-                WebSecurity.CreateUserAndAccount("e2@sms.com", "com", new { Nombre = "Manuel", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "IBM", Ciudad = "Salamanca", Pais = "España", Campo1 = "Este es el campo sobre mi" });
+                WebSecurity.CreateUserAndAccount("e2@sms.com", password, new { Nombre = "Manuel", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "IBM", Ciudad = "Salamanca", Pais = "España", Campo1 = "Este es el campo sobre mi" });
 
             if (!WebSecurity.UserExists("e3@sms.com"))
-                WebSecurity.CreateUserAndAccount("e3@sms.com", "com", new { Nombre = "Enrique", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "IBM", Ciudad = "London", Pais = "UK", Campo1 = "Este es el campo sobre mi" });
+                WebSecurity.CreateUserAndAccount("e3@sms.com", password, new { Nombre = "Enrique", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "IBM", Ciudad = "London", Pais = "UK", Campo1 = "Este es el campo sobre mi" });
 
             if (!WebSecurity.UserExists("e4@sms.com"))
-                WebSecurity.CreateUserAndAccount("e4@sms.com", "com", new { Nombre = "Elena", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Can Roca", Ciudad = "Girona", Pais = "España", Campo1 = "Este es el campo sobre mi" });
+                WebSecurity.CreateUserAndAccount("e4@sms.com", password, new { Nombre = "Elena", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Can Roca", Ciudad = "Girona", Pais = "España", Campo1 = "Este es el campo sobre mi" });
 
             if (!WebSecurity.UserExists("e5@sms.com"))
-                WebSecurity.CreateUserAndAccount("e5@sms.com", "com", new { Nombre = "Santiago", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Lintas", Ciudad = "Madrid", Pais = "España", Campo1 = "Este es el campo sobre mi" });
+                WebSecurity.CreateUserAndAccount("e5@sms.com", password, new { Nombre = "Santiago", Avatar = "avatar1.jpg", EsEmpresa = true, Organizacion = "Lintas", Ciudad = "Madrid", Pais = "España", Campo1 = "Este es el campo sobre mi" });
 
             // The accounts from here on are the ones linked to a charity branch right after they
             // are created. Each link needs the account to exist first, because GetUserId looks it
             // up by e-mail.
             if (!WebSecurity.UserExists("u1@sms.com"))
-                WebSecurity.CreateUserAndAccount("u1@sms.com", "com", new { Nombre = "Mónica", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "El Corte Inglés", Ciudad = "Madrid", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
+                WebSecurity.CreateUserAndAccount("u1@sms.com", password, new { Nombre = "Mónica", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "El Corte Inglés", Ciudad = "Madrid", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
             // AddOrUpdate keyed on UserId keeps one branch link per user, and a rerun updates that
             // link instead of adding a second. The branch is found by Localidad with First, so
             // Localidad must stay unique across all charities and must exist, or this throws.
@@ -128,7 +134,7 @@ namespace SMS.Domain.Migrations
                               );
 
             if (!WebSecurity.UserExists("u2@sms.com"))
-                WebSecurity.CreateUserAndAccount("u2@sms.com", "com", new { Nombre = "Pedro", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "VIP", Ciudad = "Barcelona", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
+                WebSecurity.CreateUserAndAccount("u2@sms.com", password, new { Nombre = "Pedro", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "VIP", Ciudad = "Barcelona", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
 
             // Same pattern as u1. The Barcelona branch belongs to the second charity, so this user
             // is tied to a different charity than the Pamplona users.
@@ -143,7 +149,7 @@ namespace SMS.Domain.Migrations
 
             // Created before its link so GetUserId can resolve the id in the next statement.
             if (!WebSecurity.UserExists("u3@sms.com"))
-                WebSecurity.CreateUserAndAccount("u3@sms.com", "com", new { Nombre = "Rodolfo", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "Lizarran", Ciudad = "Tudela", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
+                WebSecurity.CreateUserAndAccount("u3@sms.com", password, new { Nombre = "Rodolfo", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "Lizarran", Ciudad = "Tudela", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
 
             context.UsersOng.AddOrUpdate(uo => uo.UserId,
                                   new UserOng
@@ -155,7 +161,7 @@ namespace SMS.Domain.Migrations
                               );
 
             if (!WebSecurity.UserExists("u4@sms.com"))
-                WebSecurity.CreateUserAndAccount("u4@sms.com", "com", new { Nombre = "Eva", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "Lizarran", Ciudad = "Zaragoza", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
+                WebSecurity.CreateUserAndAccount("u4@sms.com", password, new { Nombre = "Eva", Avatar = "avatar2.jpg", EsEmpresa = true, Organizacion = "Lizarran", Ciudad = "Zaragoza", Pais = "España", Campo1 = "Este es el campo sobre miiii" });
 
             // u3 and u4 share the Pamplona branch. Each still gets its own link, since the match
             // key is the user, not the branch.
@@ -173,19 +179,18 @@ namespace SMS.Domain.Migrations
             #endregion POBLAR USUARIOS-EMPRESA
 
             #region POBLAR RETOS
-            // The UserId values 7, 8 and 6 are fixed ids, unlike the rest of this method, which
-            // looks users up by e-mail. They must match the ids the user table gave the charity
-            // accounts linked above. If no UserOng row has that id, First throws
-            // InvalidOperationException; if the ids shifted, the challenge is attached to a
-            // different user. AddOrUpdate matches on Descripcion, so each description must stay
+            // The charity accounts linked above are looked up by e-mail, like in the rest of this
+            // method. AddOrUpdate matches on Descripcion, so each description must stay
             // unique across all challenges, and editing one inserts a new challenge on the next
-            // run. DateTime.Parse reads every date with the current culture, so strings such as
-            // "13/12/2011" need a day-first culture. Under a month-first culture they throw
-            // FormatException, and ones like "3/2/2012" silently swap day and month.
+            // run. The dates are written day-first, so they are parsed under es-ES whatever the
+            // current culture is, which is restored afterwards.
+            int userIdU1 = WebSecurity.GetUserId("u1@sms.com"), userIdU2 = WebSecurity.GetUserId("u2@sms.com"), userIdU3 = WebSecurity.GetUserId("u3@sms.com");
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("es-ES");
             context.Retos.AddOrUpdate(r => r.Descripcion,
                     new Reto
                     {
-                        UserOngId = context.UsersOng.Where(u => u.UserId == 7).First().UserOngId,
+                        UserOngId = context.UsersOng.Where(u => u.UserId == userIdU2).First().UserOngId,
                         Titulo = "Cómo podemos hacer una buena app MVC?",
                         Descripcion = "Este es el campo descripción de Cómo podemos hacer una buena app MVC?",
                         Respuestas = new List<Respuesta>
@@ -211,7 +216,7 @@ namespace SMS.Domain.Migrations
                     },
                     new Reto
                     {
-                        UserOngId = context.UsersOng.Where(u => u.UserId == 8).First().UserOngId,
+                        UserOngId = context.UsersOng.Where(u => u.UserId == userIdU3).First().UserOngId,
                         Titulo = "Cómo podemos hacer una nueva ONG?",
                         Descripcion = "Este es el campo descripción de Cómo podemos hacer una nueva ONG?",
                         Respuestas = new List<Respuesta>
@@ -237,7 +242,7 @@ namespace SMS.Domain.Migrations
                     },
                     new Reto
                     {
-                        UserOngId = context.UsersOng.Where(u => u.UserId == 6).First().UserOngId,
+                        UserOngId = context.UsersOng.Where(u => u.UserId == userIdU1).First().UserOngId,
                         Titulo = "Otro reto mas?",
                         Descripcion = "Este es el campo descrición de Otro reto mas?",
                         Respuestas = new List<Respuesta>
@@ -264,7 +269,7 @@ namespace SMS.Domain.Migrations
                     },
                     new Reto
                     {
-                        UserOngId = context.UsersOng.Where(u => u.UserId == 7).First().UserOngId,
+                        UserOngId = context.UsersOng.Where(u => u.UserId == userIdU2).First().UserOngId,
                         Titulo = "4 reto",
                         Descripcion = "este es el campo descripción de 4 RETO?",
                         Respuestas = new List<Respuesta>
@@ -291,7 +296,7 @@ namespace SMS.Domain.Migrations
                     },
                     new Reto
                     {
-                        UserOngId = context.UsersOng.Where(u => u.UserId == 6).First().UserOngId,
+                        UserOngId = context.UsersOng.Where(u => u.UserId == userIdU1).First().UserOngId,
                         Titulo = "5 reto 5",
                         Descripcion = "Este es el campo descripción de 5 RETO 5?",
                         Respuestas = new List<Respuesta>
@@ -317,6 +322,7 @@ namespace SMS.Domain.Migrations
                         }
                     }
                 );
+            Thread.CurrentThread.CurrentCulture = cultura;
 
             #endregion POBLAR RETOS
 
