@@ -62,7 +62,7 @@ namespace SMS.UnitTests
                             select new { uo.UserOngId, u.Email, od.Localidad };
                 CollectionAssert.AreEqual(new[] { "u1@sms.com Madrid", "u2@sms.com Barcelona", "u3@sms.com Pamplona", "u4@sms.com Pamplona" },
                     links.OrderBy(l => l.Email).AsEnumerable().Select(l => l.Email + " " + l.Localidad).ToArray());
-                // The seed's fixed UserIds 7, 8, 6, 7, 6 are u2, u3, u1, u2, u1.
+                // The retos' charity users, in RetoId order, are u2, u3, u1, u2, u1.
                 CollectionAssert.AreEqual(new[] { "u2@sms.com", "u3@sms.com", "u1@sms.com", "u2@sms.com", "u1@sms.com" },
                     context.Retos.OrderBy(r => r.RetoId).Join(links, r => r.UserOngId, l => l.UserOngId, (r, l) => l.Email).ToArray());
                 Assert.AreEqual(15, context.Set<Respuesta>().Count());
